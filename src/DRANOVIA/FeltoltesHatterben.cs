@@ -1,4 +1,4 @@
-using DRANOVIA.NAVM2MCmd;
+using NAVM2MCmd;
 using System;
 using System.IO;
 using System.Linq;
@@ -7,7 +7,7 @@ using System.Text;
 
 namespace DRANOVIA
 {
-    using ClassExtensions;
+    using global::ClassExtensions;
 
     /// <summary>
     /// Uploads one form XML to the gateway in the background and writes a three-line result record

@@ -1,3 +1,4 @@
+using ClassExtensions;
 using Microsoft.Reporting.WinForms;
 using System.Collections.Generic;
 using System.Linq;

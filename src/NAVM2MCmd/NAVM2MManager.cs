@@ -306,7 +306,7 @@ namespace NAVM2MCmd
                 response.Wait();
 
                 // A null response or an OK result code goes to the success branch.
-                if (response.Result != null && response.Result.ResultCode != NAVM2MCommon.ResultCode.OK)
+                if (response.Result != null && response.Result.ResultCode != NAVM2MCommon.CreateTokenResult.OK)
                 {
                     state.errorMessage = "Token generálási hiba, a felhasználói név vagy a jelszó nem megfelelő! " + response.Result.ResultMessage;
                     log.Error(state.errorMessage);
@@ -427,7 +427,7 @@ namespace NAVM2MCmd
 
                 response.Wait();
 
-                if (response.Result != null && response.Result.Result_code != NAVM2MCommon.MyExtensions.ResultCode_t.OK)
+                if (response.Result != null && response.Result.Result_code != NAVM2MCommon.FileUploadResult.OK)
                 {
                     state.errorMessage = "Hiba az állomány feltöltése közben! " + response.Result.ResultMessage;
                     log.Error(state.errorMessage);
