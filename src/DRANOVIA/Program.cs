@@ -83,10 +83,10 @@ namespace DRANOVIA
             {
                 System.Windows.Forms.MessageBox.Show(@"A program nem találja a konfigurációs állományt vagy a konfigurációs állomány sérült! Indítsa újra a programot, az újraindítás során a program megpróbálja kijavítani a hibát.");
                 log.Error(ex);
-                // Assumes the inner exception is also a ConfigurationErrorsException carrying the
-                // damaged file name; deleting that file lets the next start recreate default
-                // settings, as the message tells the user.
-                var filename = ((ConfigurationErrorsException)ex.InnerException).Filename;
+                // The damaged file name is carried by the inner ConfigurationErrorsException on .NET
+                // Framework and by the exception itself on Mono; deleting that file lets the next
+                // start recreate default settings, as the message tells the user.
+                var filename = ((ex.InnerException as ConfigurationErrorsException) ?? ex).Filename;
                 try
                 {
                     System.IO.File.Delete(filename);
