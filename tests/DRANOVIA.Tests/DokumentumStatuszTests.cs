@@ -82,10 +82,11 @@ namespace DRANOVIA.Tests
 
             // A * fejléc dupla kattintása a nyitott sorok jelölését fordítja meg, kétszer visszaállítja.
             Grid.Rows[0].Cells["KIVALASZT"].Value = true;
-            var kattintas = new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
-            Hiv(Grid, "OnColumnHeaderMouseDoubleClick", kattintas);
+            var fejlec = Grid.GetCellDisplayRectangle(0, -1, false);
+            var kattintas = new MouseEventArgs(MouseButtons.Left, 2, fejlec.X + fejlec.Width / 2, fejlec.Y + fejlec.Height / 2, 0);
+            Hiv(Grid, "OnMouseDoubleClick", kattintas);
             Assert.Equal(new[] { false, false, true }, Grid.Rows.Cast<DataGridViewRow>().Select(r => (bool)r.Cells["KIVALASZT"].FormattedValue));
-            Hiv(Grid, "OnColumnHeaderMouseDoubleClick", kattintas);
+            Hiv(Grid, "OnMouseDoubleClick", kattintas);
             Assert.Equal(new[] { true, false, false }, Grid.Rows.Cast<DataGridViewRow>().Select(r => (bool)r.Cells["KIVALASZT"].FormattedValue));
 
             Billentyu(Keys.Control | Keys.F);

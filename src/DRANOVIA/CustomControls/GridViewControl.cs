@@ -8,6 +8,7 @@ namespace DRANOVIA
     public class GridViewControl : DataGridView
     {
         private int mentettSor = -1, mentettOszlop = -1, mentettElsoSor = -1;
+        private bool fejlecDuplaKattintasJelezve;
 
         public bool AtugorjaNemolvashatoCellakat { get; set; }
         public bool CheckBoxbolKiugrik { get; set; }
@@ -19,6 +20,27 @@ namespace DRANOVIA
         public bool KeresesEngedelyezett { get; set; }
         public bool NemKellCombotNyitniLegkozelebb { get; set; }
         public bool UresCellabolEnterreKovetkezoCella { get; set; }
+
+        protected override void OnColumnHeaderMouseDoubleClick(DataGridViewCellMouseEventArgs e)
+        {
+            fejlecDuplaKattintasJelezve = true;
+            base.OnColumnHeaderMouseDoubleClick(e);
+        }
+
+        /// <summary>
+        /// A Mono DataGridView-ja az oszlopfejlécen tett dupla kattintásra nem jelez ColumnHeaderMouseDoubleClick-et:
+        /// ha az alap nem jelezte, itt jelezzük.
+        /// </summary>
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            fejlecDuplaKattintasJelezve = false;
+            base.OnMouseDoubleClick(e);
+            HitTestInfo hely = HitTest(e.X, e.Y);
+            if (!fejlecDuplaKattintasJelezve && hely.Type == DataGridViewHitTestType.ColumnHeader)
+            {
+                OnColumnHeaderMouseDoubleClick(new DataGridViewCellMouseEventArgs(hely.ColumnIndex, -1, e.X - hely.ColumnX, e.Y - hely.RowY, e));
+            }
+        }
 
         public void AllapotElmentese()
         {
