@@ -347,7 +347,7 @@ namespace NAVM2MCmd
 
                 if (response.Result != null && response.Result.ResultCode != NAVM2MCommon.ResultCode.OK)
                 {
-                    state.errorMessage = "Nonce beváltási hiba,a nonce nem megfelelő! ";
+                    state.errorMessage = "Nonce beváltási hiba,a nonce nem megfelelő! " + response.Result.ResultMessage;
                     log.Error(state.errorMessage);
                 }
                 else

@@ -80,7 +80,7 @@ namespace DRANOVIA.Tests
                 Action menu(string nev) => () => Mezo<ToolStripMenuItem>(fo, nev).PerformClick();
 
                 var uzenetek = Dialogus.Bezar(menu("aktivalasMenuItem"), kezelo: kezelo);
-                Assert.StartsWith("Nonce beváltási hiba", uzenetek.Single());
+                Assert.EndsWith("Érvénytelen vagy már beváltott nonce.", uzenetek.Single());
                 Assert.False(NAVM2MCredentials.Aktivalt(Globalis.Felhasznalo.felhasznaloObjektum));
 
                 nonce = "NONCE1";
