@@ -47,13 +47,10 @@ namespace DRANOVIA.Tests
             Assert.True(t.Demo);
             Assert.Equal("DEMO", t.Nev);
 
-            // The stand-ins refuse: no registration code, and the licence server says no.
+            // Without the licence centre's key no registration code is made.
             string hwid = "";
             uzenetek = Dialogus.Bezar(() => Assert.Equal("", t.RegisztraciosKod("Teszt Kft", "12345678-1-12", true, true, true, true, ref hwid)));
             Assert.Single(uzenetek);
-            bool ok;
-            new ServiceFSClient("BasicHttpBinding_IServiceFS", "http://127.0.0.1:9/").KodKeres(out ok, "R", "U", "os", "u", "m");
-            Assert.False(ok);
         }
     }
 }

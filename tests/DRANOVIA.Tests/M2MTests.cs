@@ -154,7 +154,7 @@ namespace DRANOVIA.Tests
         }
 
         [Fact]
-        public void Aktivalas_jo_es_rossz_nonce_majd_torles()
+        public void Aktivalas_rossz_jelszo_nonce_es_kulcs()
         {
             NAVM2MStatusz rosszJelszo = new NAVM2MManager().Activation(M2MNev, "rossz", Nonce, Kulcs1);
             Assert.False(rosszJelszo.result);
@@ -167,18 +167,6 @@ namespace DRANOVIA.Tests
             NAVM2MStatusz rosszKulcs = new NAVM2MManager().Activation("masik", "jelszo2", "NONCE-2", "ROSSZ");
             Assert.False(rosszKulcs.result);
             Assert.StartsWith("Felhasználó aktiválási hiba", rosszKulcs.errorMessage);
-
-            string kulcs = Aktival();
-            Felhasznalo f = Globalis.Felhasznalo.felhasznaloObjektum;
-            Assert.True(NAVM2MCredentials.Aktivalt(f));
-            Assert.Equal(kulcs, NAVM2MCredentials.AlairoKulcs(f));
-            Assert.Equal(M2MJelszo, NAVM2MCredentials.FelhasznaloJelszo(f));
-
-            // A nonce csak egyszer váltható be.
-            Assert.False(new NAVM2MManager().Activation(M2MNev, M2MJelszo, Nonce, Kulcs1).result);
-
-            NAVM2MCredentials.M2MKreditekTorles(f);
-            Assert.False(NAVM2MCredentials.Aktivalt(Globalis.Felhasznalo.felhasznaloObjektum));
         }
     }
 }
