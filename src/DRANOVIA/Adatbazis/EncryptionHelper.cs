@@ -58,11 +58,7 @@ namespace DRANOVIA
 
             using (HMACSHA256 hmac = new HMACSHA256(macKulcs))
             {
-                byte[] szamolt = hmac.ComputeHash(adat);
-                int kulonbseg = 0;
-                for (int i = 0; i < MacHossz; i++)
-                    kulonbseg |= szamolt[i] ^ mac[i];
-                if (kulonbseg != 0)
+                if (!Egyezik(hmac.ComputeHash(adat), mac))
                     throw new CryptographicException("A jelszó hibás vagy az adat sérült.");
             }
 
@@ -84,7 +80,18 @@ namespace DRANOVIA
             }
         }
 
-        private static byte[] VeletlenBajtok(int hossz)
+        /// <summary>
+        /// Azonos hosszú bájtsorok összehasonlítása az eltérés helyétől független idő alatt.
+        /// </summary>
+        internal static bool Egyezik(byte[] a, byte[] b)
+        {
+            int kulonbseg = a.Length ^ b.Length;
+            for (int i = 0; i < Math.Min(a.Length, b.Length); i++)
+                kulonbseg |= a[i] ^ b[i];
+            return kulonbseg == 0;
+        }
+
+        internal static byte[] VeletlenBajtok(int hossz)
         {
             byte[] b = new byte[hossz];
             using (RandomNumberGenerator rng = RandomNumberGenerator.Create())

@@ -89,11 +89,7 @@ namespace DRANOVIA
         /// </summary>
         internal static byte[] JelszoHash(string jelszo)
         {
-            byte[] so = new byte[SoHossz];
-            using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
-            {
-                rng.GetBytes(so);
-            }
+            byte[] so = EncryptionHelper.VeletlenBajtok(SoHossz);
             return so.Concat(Pbkdf2(jelszo, so)).ToArray();
         }
 
@@ -101,11 +97,7 @@ namespace DRANOVIA
         {
             if (tarolt == null || tarolt.Length != SoHossz + HashHossz)
                 return false;
-            byte[] hash = Pbkdf2(jelszo, tarolt.Take(SoHossz).ToArray());
-            int kulonbseg = 0;
-            for (int i = 0; i < HashHossz; i++)
-                kulonbseg |= hash[i] ^ tarolt[SoHossz + i];
-            return kulonbseg == 0;
+            return EncryptionHelper.Egyezik(Pbkdf2(jelszo, tarolt.Take(SoHossz).ToArray()), tarolt.Skip(SoHossz).ToArray());
         }
 
         private static byte[] Pbkdf2(string jelszo, byte[] so)
