@@ -12,7 +12,7 @@ namespace NAVM2MCommon
         ///  Ha a result_code not OK, akkor nem töltodik ki.
         /// </summary>
         [JsonProperty("expires", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
-        public int? Expires { get; set; }
+        public long? Expires { get; set; }
 
         /// <summary>A tokenkérés eredménye. Az eredmény lehetséges értékei: OK, ERROR</summary>
         [JsonProperty("resultCode", Required = Required.DisallowNull, NullValueHandling = NullValueHandling.Ignore)]

@@ -71,7 +71,7 @@ namespace NAVM2MServer
                     return new { resultCode = "ERROR", resultMessage = "Hibás felhasználónév vagy jelszó." };
                 var token = Guid.NewGuid().ToString("N");
                 tokenek[token] = f;
-                return new { resultCode = "OK", accessToken = token };
+                return new { resultCode = "OK", accessToken = token, expires = DateTimeOffset.UtcNow.AddMinutes(30).ToUnixTimeMilliseconds() };
             }
 
             // Minden további hívás érvényes bearer tokent kér.
