@@ -153,9 +153,9 @@ namespace NAVM2MCmd
             {
                 sor.LejaratiIdo = statusz.RetensionTime;
             }
-            // Non-nullable casts: both statuses have to be present here, unlike in UjDokumentum.
-            sor.VirusStatusz = (int)statusz.virusScanResult;
-            sor.DokumentumStatusz = (int)statusz.documentStatus;
+            // Nullable casts, as in UjDokumentum: a status not yet known is stored as null.
+            sor.VirusStatusz = (int?)statusz.virusScanResult;
+            sor.DokumentumStatusz = (int?)statusz.documentStatus;
             // An empty arrival number does not overwrite one that is already stored.
             if (statusz.ArrivalNumber.NotNullOrEmpty())
             {

@@ -604,6 +604,7 @@ namespace NAVM2MCmd
                 state.errorMessage = "Hiba az állomány ellenőrzése közben: " + ex.Message + " " + ex.InnerException?.Message;
                 log.Error(state.errorMessage, ex);
                 state.documentStatus = NAVM2MDocument.DocumentStatus.VALIDATION_ERROR;
+                state.result = false;
             }
 
             return state;

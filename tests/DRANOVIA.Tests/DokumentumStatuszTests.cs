@@ -95,7 +95,7 @@ namespace DRANOVIA.Tests
         }
 
         [Fact]
-        public void Frissites_a_szerverrol_a_hibas_sor_uzenetet_ad_a_tobbi_frissul()
+        public void Frissites_a_szerverrol_a_dokumentumstatusz_nelkuli_sor_is_uzenet_nelkul_frissul()
         {
             using (new M2MSzerver("m2mfelh;m2mjelszo;NONCE-1;KULCS1"))
             {
@@ -112,7 +112,7 @@ namespace DRANOVIA.Tests
                 NAVM2MStatusz feltoltes = new NAVM2MManager().FileUpload("m2mfelh", "m2mjelszo", kulcs, xml, 2);
                 Assert.NotNull(feltoltes.fileID);
                 NAVM2MAdatbazisManager.UjDokumentum(feltoltes, cegA, "2308");
-                // Az ismeretlen azonosítójú sor újabb, így elsőként (hibával) frissül, utána jön a jó.
+                // Az ismeretlen azonosítójú sor újabb, így elsőként frissül (víruskeresési hiba, dokumentumstátusz nélkül), utána jön a jó.
                 Dokumentum(cegA, "ISMERETLEN", 0, null, (int)NAVM2MCommon.VirusScanResult.WAITING);
                 Program.foForm = new FoForm();
 
@@ -121,8 +121,7 @@ namespace DRANOVIA.Tests
                 foreach (DataGridViewRow sor in Grid.Rows) sor.Cells["KIVALASZT"].Value = true;
                 var uzenetek = Dialogus.Bezar(() => Mezo<Button>("frissitButton").PerformClick());
 
-                Assert.Single(uzenetek);
-                Assert.StartsWith("Hiba!:", uzenetek[0]);
+                Assert.Empty(uzenetek);
                 // Egyik sem nyitott már; a "mind" nézetben a beküldött Elfogadva, érkeztetési számmal.
                 Assert.Equal(0, Grid.RowCount);
                 Billentyu(Keys.Control | Keys.F);
