@@ -28,7 +28,7 @@ namespace DRANOVIA {
       FileStream f = null;
       try {
         var ser = new XmlSerializer(typeof(nyomtatvanyok));
-        f = new FileStream(FileNev, FileMode.Open);
+        f = new FileStream(FileNev, FileMode.Open, FileAccess.Read);
         this.Nyomtatvanyok = ser.Deserialize(f) as nyomtatvanyok;
         if (this.Nyomtatvanyok == null) {
           throw new Exception("Az állomány hibás!");

@@ -75,8 +75,7 @@ class Visszatoltes : IDisposable
     try
     {
       CelMappa = DRANOVIA.ClassExtensions.PathEx.GetDirectoryNameEx(TeljesFileNevZip);
-      TeljesFileNev = Path.Combine(CelMappa, Path.GetFileNameWithoutExtension(TeljesFileNevZip) + ".sdf");
-      FileNev = Path.GetFileName(TeljesFileNev);
+      FileNev = Path.GetFileNameWithoutExtension(TeljesFileNevZip) + ".sdf";
 
       if (!File.Exists(TeljesFileNevZip))
       {
@@ -114,10 +113,10 @@ class Visszatoltes : IDisposable
           File.Delete(Path.Combine(CelMappa, zipEntry.FileName));
         }
 
-        zip.ExtractAll(CelMappa);
-        // The extracted file's real name replaces the one built from the zip name, so Takaritas
-        // deletes the file that was actually written.
+        // Set only now, so Takaritas deletes the file this run writes (also when extraction
+        // fails), never one that an early return left alone.
         TeljesFileNev = Path.Combine(CelMappa, zipEntry.FileName);
+        zip.ExtractAll(CelMappa);
       }
 
       Adatbazis.AdatbazisContextFelepiteseEF(ref BackupDB, TeljesFileNev);
@@ -169,7 +168,7 @@ class Visszatoltes : IDisposable
         vallalatElem.vanJoga = true;
 
         // bevallásfeltöltő esetén megnézzük, hogy a felhasználóhoz, mint visszatöltőhöz adott-e jogot
-        if (Globalis.Felhasznalo.BevallasFeltolto && !felhasznaloBackup.FelhasznaloCege.Any(fc => fc.VAzon == vallal.VAzon))
+        if (Globalis.Felhasznalo.BevallasFeltolto && (felhasznaloBackup == null || !felhasznaloBackup.FelhasznaloCege.Any(fc => fc.VAzon == vallal.VAzon)))
         {
             vallalatElem.vanJoga = false;
         }

@@ -67,7 +67,11 @@ namespace DRANOVIA.Tests
             kornyezet.UjCeg(adoszam: Adoszam);
             Aktival();
 
-            string[] sorok = Feltolt(Nyomtatvany());
+            // Írásvédett nyomtatvány, amelyet egy másik program olvasásra nyitva tart: a beolvasás csak olvas.
+            string xml = Nyomtatvany();
+            File.SetAttributes(xml, FileAttributes.ReadOnly);
+            string[] sorok;
+            using (File.OpenRead(xml)) sorok = Feltolt(xml);
 
             Assert.Equal("OK", sorok[0]);
             Assert.Matches("^[0-9]{12}$", sorok[1]);

@@ -84,6 +84,11 @@ namespace DRANOVIA.Tests
                 Assert.Equal(Hibas, Olvas(MentesKeszitese(k, "nemsdf.zip", "a.txt")));
                 Assert.Equal(Hibas, Olvas(MentesKeszitese(k, "kivul.zip", "../kivul.sdf")));
                 Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(k.Mappa), "kivul.sdf")));
+                // Az adatkönyvtárban álló, elutasított DBVeltaNo.zip nem törli az élő adatbázist.
+                string elutasitott = MentesKeszitese(k, "DBVeltaNo.zip", "a.sdf", "b.sdf");
+                Assert.NotNull(Adatbazis.DB);
+                Assert.Equal(Hibas, Olvas(elutasitott));
+                Assert.True(File.Exists(Path.Combine(k.Mappa, "DBVeltaNo.sdf")));
 
                 Adatbazis.DB.DbForint.ExecuteStoreCommand("UPDATE VERZIO SET Verzio = 2");
                 Assert.Equal("A mentett adatbázis egy későbbi verziójú programmal készült, előbb frissítse a programot!", Olvas(MentesKeszitese(k, "uj.zip", "uj.sdf")));
