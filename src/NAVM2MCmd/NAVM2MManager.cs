@@ -46,7 +46,7 @@ namespace NAVM2MCmd
 
         public NAVM2MManager()
         {
-            httpClient = httpClient = new HttpClient();
+            httpClient = new HttpClient();
             clientCommon = new NAVM2MCommon.Client(httpClient);
             clientDocument = new NAVM2MDocument.Client(httpClient);
 
@@ -533,7 +533,7 @@ namespace NAVM2MCmd
                     }
                     else if (response.Result.ResultCode != NAVM2MDocument.CreateDocumentResult.OK)
                     {
-                        state.errorMessage = "Hiba az állomány létrehozása közben. " + response.Result.ResultMessage + "(" + getCreateeDocumentResultErrorText(response.Result.ResultCode) + ")";
+                        state.errorMessage = "Hiba az állomány létrehozása közben. " + response.Result.ResultMessage + "(" + getCreateDocumentResultErrorText(response.Result.ResultCode) + ")";
                         log.Error(state.errorMessage);
                     }
                     else
@@ -641,7 +641,7 @@ namespace NAVM2MCmd
 
                     if (response.Result.ResultCode != NAVM2MDocument.UpdateDocumentResult.OK)
                     {
-                        state.errorMessage = "Hiba az állomány véglegesítése közben. " + response.Result.ResultMessage + "(" + getUpdtaeDocumentResultErrorText(response.Result.ResultCode) + ")";
+                        state.errorMessage = "Hiba az állomány véglegesítése közben. " + response.Result.ResultMessage + "(" + getUpdateDocumentResultErrorText(response.Result.ResultCode) + ")";
                         log.Error(state.errorMessage);
                     }
                     else if (response.Result.DocumentStatus == NAVM2MDocument.DocumentStatus.SUBMITTED)
@@ -677,7 +677,7 @@ namespace NAVM2MCmd
         /// Adds a fixed explanation for each update result code. Codes not listed here give an
         /// empty string.
         /// </summary>
-        private string getUpdtaeDocumentResultErrorText(NAVM2MDocument.UpdateDocumentResult result)
+        private string getUpdateDocumentResultErrorText(NAVM2MDocument.UpdateDocumentResult result)
         {
             string ret = "";
             if (result == NAVM2MDocument.UpdateDocumentResult.UNKNOWN_FILE_ID)
@@ -732,7 +732,7 @@ namespace NAVM2MCmd
         /// Adds a fixed explanation for each create result code. Codes not listed here give an
         /// empty string.
         /// </summary>
-        private string getCreateeDocumentResultErrorText(NAVM2MDocument.CreateDocumentResult result)
+        private string getCreateDocumentResultErrorText(NAVM2MDocument.CreateDocumentResult result)
         {
             string ret = "";
             if (result == NAVM2MDocument.CreateDocumentResult.UNKNOWN_FILE_ID)
