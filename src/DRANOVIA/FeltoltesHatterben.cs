@@ -32,9 +32,9 @@ namespace DRANOVIA
         private readonly string OK = "OK";
         private readonly string WAITING = "VAR";
 
-        public FeltoltesHatterben(string felhasznaloeNev, string jelszo, string xmlPath, string outputPath)
+        public FeltoltesHatterben(string felhasznaloNev, string jelszo, string xmlPath, string outputPath)
         {
-            this.felhasznaloNev = felhasznaloeNev;
+            this.felhasznaloNev = felhasznaloNev;
             this.jelszo = jelszo;
             this.xmlPath = xmlPath;
             this.outputPath = outputPath;

@@ -26,7 +26,7 @@ namespace DRANOVIA
         public static bool TestMod = false;
         public static bool NOUAC = false;
         public static int FrissitTestModVerzio = 0;
-        public static int ElfelejtettJeszloSzam = -1;
+        public static int ElfelejtettJelszoSzam = -1;
         private enum PROCESS_DPI_AWARENESS
         {
             Process_DPI_Unaware = 0,
@@ -133,8 +133,8 @@ namespace DRANOVIA
             {
                 Random r = new Random();
                 // Next's upper bound is exclusive, so the number is between 100 and 118.
-                ElfelejtettJeszloSzam = r.Next(100, 119);
-                MsgBox.Show(string.Format("A {0} számú jelszót írja be!", ElfelejtettJeszloSzam), "Elfelejtett jelszó", MsgButtons.OK, MsgBoxIcon.Shield, MessageBoxDefaultButton.Button1, MsgBoxAnimateStyle.FadeIn, "", "", "");
+                ElfelejtettJelszoSzam = r.Next(100, 119);
+                MsgBox.Show(string.Format("A {0} számú jelszót írja be!", ElfelejtettJelszoSzam), "Elfelejtett jelszó", MsgButtons.OK, MsgBoxIcon.Shield, MessageBoxDefaultButton.Button1, MsgBoxAnimateStyle.FadeIn, "", "", "");
             }
             foForm = new FoForm();
             // The background upload expects exactly five arguments: mode, two parameters passed
@@ -143,7 +143,7 @@ namespace DRANOVIA
             {
                 try
                 {
-                    log.Info(string.Format("A FELTOLT funkció meghívva {0}-{1}", args[3].ToString(), args[4].ToString()));
+                    log.Info(string.Format("A FELTOLT funkció meghívva {0}-{1}", args[3], args[4]));
                     Globalis.Tulajdonos.Authorizal(1);
                     Globalis.Felhasznalo = new FelhasznaloKezelo();
                     FeltoltesHatterben feltoltes = new FeltoltesHatterben(args[1], args[2], args[3], args[4]);
