@@ -127,14 +127,14 @@ class Visszatoltes : IDisposable
           return "Nem lehet megállapítani a mentett adatbázis verzióját, a visszatöltés sikertelen!";
       }
 
-      // Only version 1 is restored as is; a higher version is refused and a lower one is upgraded
-      // first.
-      if (verzioBACKUP.Verzio1 > 1)
+      // Only the program's own database version is restored as is; a higher version is refused and
+      // a lower one is upgraded first.
+      if (verzioBACKUP.Verzio1 > Adatbazis.AktualisVerzio)
       {
           return "A mentett adatbázis egy későbbi verziójú programmal készült, előbb frissítse a programot!";
       }
 
-      if (verzioBACKUP.Verzio1 < 1)
+      if (verzioBACKUP.Verzio1 < Adatbazis.AktualisVerzio)
       {
         // az adatbázist erre a verzióra frissíteni kell
         if (!Adatbazis.DB.AdatbazisFrissitese(verzioBACKUP.Verzio1, ref BackupDB, false, false))
@@ -239,7 +239,7 @@ class Visszatoltes : IDisposable
         // végigmenünk a listán
         foreach (string vallalatAzon in Vallalatok)
         {
-          VallaltMasolasa(vallalatAzon);
+          VallalatMasolasa(vallalatAzon);
           // Every save here belongs to the open transaction, so an exception rolls back all
           // companies and the copied users together.
           Adatbazis.DB.DbForint.SaveChanges();
@@ -306,7 +306,7 @@ class Visszatoltes : IDisposable
     Adatbazis.DB.DbForint.SaveChanges();
   }
 
-  private void VallaltMasolasa(string VAzon)
+  private void VallalatMasolasa(string VAzon)
   {
     String uzenet = Segedeszkoz.VAzonMegjelenitFormara(VAzon) + " kódú cég visszatöltése";
     Program.foForm.InfoSav = uzenet + "...";
@@ -330,7 +330,7 @@ class Visszatoltes : IDisposable
 
     foreach (NAVM2MDokumentum m2mDokBackup in vallalBackup.NAVM2MDokumentum)
     {
-      NAVM2MDokumentum uj_dok = (NAVM2MDokumentum)((NAVM2MDokumentum)m2mDokBackup).Clone();
+      NAVM2MDokumentum uj_dok = (NAVM2MDokumentum)m2mDokBackup.Clone();
       uj_vallal.NAVM2MDokumentum.Add(uj_dok);
     }
 

@@ -19,7 +19,7 @@ namespace DRANOVIA
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>Az adatbázis verziója, amit a program kezel.</summary>
-        private const int AktualisVerzio = 1;
+        internal const int AktualisVerzio = 1;
         private const string ElsoFelhasznaloNev = "admin";
         private const string ElsoFelhasznaloJelszo = "admin";
 
