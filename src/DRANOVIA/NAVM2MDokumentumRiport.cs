@@ -65,14 +65,13 @@ namespace DRANOVIA
 
             // The name must match the data set name in the report definition, or the report finds
             // no data.
-            ReportDataSource Index = new ReportDataSource();
-            Index.Name = this.AdatForrasNev;
+            ReportDataSource Forras = new ReportDataSource();
+            Forras.Name = this.AdatForrasNev;
             // Sorts by the formatted date string, so the order follows the text as written, not
             // the underlying date value.
-            Index.Value = from A in Eredmeny orderby A.FeltoltesDatum select A;
+            Forras.Value = from A in Eredmeny orderby A.FeltoltesDatum select A;
 
-            List<ReportDataSource> ALista = new List<ReportDataSource>(new ReportDataSource[] { Index });
-            return ALista;
+            return new List<ReportDataSource>(new ReportDataSource[] { Forras });
         }
     }
 }

@@ -85,9 +85,6 @@ namespace NAVM2MCmd
         {
             NAVM2MStatusz stat = Konvertal(elem);
 
-            stat.documentStatus = (NAVM2MDocument.DocumentStatus?)elem.DokumentumStatusz;
-            stat.virusScanResult = (VirusScanResult?)elem.VirusStatusz;
-
             // Open means not yet SUBMITTED and no fatal error; a row with no status at all counts
             // as open.
             return !(stat.documentStatus == NAVM2MDocument.DocumentStatus.SUBMITTED
@@ -116,8 +113,6 @@ namespace NAVM2MCmd
         {
             NAVM2MStatusz stat = Konvertal(elem);
 
-            string retval = "Nem ismert";
-
             // Order matters: the document status wins over the virus result, and the virus result
             // wins over the mere presence of a file ID. For example, a row with SUBMITTED and a
             // WAITING virus scan shows "Elfogadva".
@@ -141,7 +136,7 @@ namespace NAVM2MCmd
             else if (stat.VegzetesHiba)
                 return "Hibás";
 
-            return retval;
+            return "Nem ismert";
         }
 
         internal static void DokumentumFrissit(DRANOVIA.NAVM2MDokumentum sor, NAVM2MStatusz statusz)
